@@ -245,13 +245,8 @@ public class GameManager : MonoBehaviour {
 			PlayerPrefs.SetInt("PDummyCounter",PlayerPrefs.GetInt("PDummyCounter")+1);	
 		}
 		LevelCompleted=true;
-		// Only the highest unlocked level advances the unlock count, and it stops at 11 because no
-		// level past 11 has a reward.
-		if(CurrentLevel ==PlayerPrefs.GetInt("UnlockedLevels") && CurrentLevel<11)
-			PlayerPrefs.SetInt("UnlockedLevels",CurrentLevel+1);
-
-		// This runs after the unlock step, so a level that just raised UnlockedLevels also gets
-		// the halved reward. Integer division: 8000 with a 501 headshot bonus pays (8000+501)/2 =
+		// This runs before the unlock step, so only a replay of a level beaten before gets the
+		// halved reward. Integer division: 8000 with a 501 headshot bonus pays (8000+501)/2 =
 		// 4250, while the two lines shown read 4000 and 250.
 		if(PlayerPrefs.GetInt("UnlockedLevels")>CurrentLevel){
 			PlayerPrefs.SetInt("TotalMoney",PlayerPrefs.GetInt("TotalMoney")+((LevelReward[CurrentLevel-1]+HeadshotBonus)/2));
@@ -265,6 +260,11 @@ public class GameManager : MonoBehaviour {
 			Bonus.text="HeadShot : "+HeadshotBonus;
 			TotalReward.text="Total Reward: "+(LevelReward[CurrentLevel-1]+HeadshotBonus);
 		}
+		// Only the highest unlocked level advances the unlock count, and it stops at 11 because no
+		// level past 11 has a reward.
+		if(CurrentLevel ==PlayerPrefs.GetInt("UnlockedLevels") && CurrentLevel<11)
+			PlayerPrefs.SetInt("UnlockedLevels",CurrentLevel+1);
+
 		Debug.Log ("TotalMoney"+PlayerPrefs.GetInt("TotalMoney"));
 		Money.gameObject.SetActive(true);
 		Bonus.gameObject.SetActive(true);
