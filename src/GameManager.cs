@@ -131,9 +131,10 @@ public class GameManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			// Escape pauses only while play is running and no result has been reached. After a
-			// result, the check below sends Escape to the menu instead, so the two never both act.
-			if(!PauseScreen.activeInHierarchy && Time.timeScale>0 && !LevelCompleted && !LevelFailed){
+			// Escape pauses only while play is running, the action camera isn't playing its shot and
+			// no result has been reached. After a result, the check below sends Escape to the menu
+			// instead, so the two never both act.
+			if(!PauseScreen.activeInHierarchy && Time.timeScale>0 && !ActionCam.InAction && !LevelCompleted && !LevelFailed){
 				Time.timeScale=0;
 				HideHud();
 				ShowPauseScreen();
