@@ -45,7 +45,7 @@ public class JStore : MonoBehaviour {
 		// request.
 		if ( Input.GetMouseButtonDown(0))
 		{
-			MovingControls((Vector2)Input.mousePosition);
+			MovingControls(Input.mousePosition);
 		}
 	}
 
