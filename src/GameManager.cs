@@ -402,9 +402,9 @@ public class GameManager : MonoBehaviour {
 	 /// </summary>
 	 void Hide(GameObject gameObject, bool show)
 	{
-		Renderer[] Meshs = gameObject.GetComponentsInChildren<Renderer>();
+		Renderer[] renderers = gameObject.GetComponentsInChildren<Renderer>();
 
-		foreach (Renderer r in Meshs)
+		foreach (Renderer r in renderers)
 		{
 			r.enabled = show;
 		}
