@@ -410,10 +410,10 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 	
-	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+	void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
 	{
 		// Scales against the 1280x800 design page. A 510x110 button on a 1920x1080 screen becomes
 		// 765 x 148.5 pixels.
-		guitextureName.pixelInset = new Rect( 0, 0, Screen.width* (textureWidth/ buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+		guiTexture.pixelInset = new Rect( 0, 0, Screen.width* (textureWidth/ buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
 	}
 }

@@ -114,10 +114,10 @@ public class MainMenu : MonoBehaviour {
 	/// Axes scale separately, so aspect ratio follows screen shape. The inset origin stays 0,0, so
 	/// placement comes from the transform.
 	/// </summary>
-	void GuiTextureSizer( GUITexture guitextureName, float  textureWidth , float textureHeight)
+	void GuiTextureSizer( GUITexture guiTexture, float  textureWidth , float textureHeight)
 	{
 		
-		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight)  );
+		guiTexture.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight)  );
 		
 	}
 	

@@ -98,11 +98,11 @@ public class NewMission : MonoBehaviour
         }
     }
 
-    void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
     {
         // Scales the build-size pixels by the screen ratio, so a 62x98 icon becomes 93x132.3 on a
         // 1920x1080 screen.
-        guitextureName.pixelInset = new Rect
+        guiTexture.pixelInset = new Rect
             (
                 0,                                                       // x position [based on bottom left]
                 0,                                                       // y position [based on bottom left]

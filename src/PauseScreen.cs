@@ -78,10 +78,10 @@ public class PauseScreen : MonoBehaviour {
 		}
 	}
 	
-	void GuiTextureSizer(GUITexture guitextureName,float textureWidth,float textureHeight){
+	void GuiTextureSizer(GUITexture guiTexture,float textureWidth,float textureHeight){
 		// Sizes are fractions of a 1280x800 layout. For example, 175x336 on a 1920x1080 screen
 		// gives 262.5x453.6 pixels.
-		guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight /buildTexPageHeight));
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight /buildTexPageHeight));
 	}
 		
 	void GoToHome(){
